@@ -152,9 +152,9 @@ public class ItemsTableGUI : MonoBehaviour
 		}
 		
 		startItem0Y = items[0].guiTexture.pixelInset.y;
-		// Lower scroll limit: the last banner may travel until it is one banner height below the
-		// screen bottom.
-		startItemNY = 0 - Screen.height/2 - items[0].guiTexture.pixelInset.height;
+		// Lower scroll limit: the list stops with the last banner's bottom edge one banner height
+		// above the screen bottom.
+		startItemNY = 0 - Screen.height/2 + items[0].guiTexture.pixelInset.height;
 
 	}
 
@@ -267,6 +267,7 @@ public class ItemsTableGUI : MonoBehaviour
 				// is sorted, so its last entry is the highest item number.
 				if (items[i].guiTexture.HitTest(Input.GetTouch(0).position) && i <= soundsItemNum[soundsTextureLength] - 1){
 					itemTouched = true;
+					items[i].guiTexture.color = colorTouch;
 					if (Input.GetTouch(0).phase == TouchPhase.Ended){
 						itemTouched = false;
 						// A tap that ended a drag clears moveBool instead of toggling the item.
