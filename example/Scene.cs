@@ -20,6 +20,7 @@ public class Scene
 		Screen.width = 480;
 		Screen.height = 800;
 		Time.deltaTime = 1/40f;
+		// No finger and no key before the first frame.
 		Frame();
 		Application.quitting += () => quit = true;
 
