@@ -119,12 +119,10 @@ public class Scene
 		List<string> lines = new List<string>();
 		List<Component> components = GameObject.scene.SelectMany(placed => placed.components).ToList();
 		foreach (GUITexture texture in components.OfType<GUITexture>().Where(texture => texture.enabled)){
-			Vector3 anchor = texture.gameObject.transform.position;
-			Rect inset = texture.pixelInset;
+			Rect rect = texture.GetScreenRect();
 			Color color = texture.color;
 			lines.Add(string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3} {4} {5:0.##} {6:0.##} {7:0.##} {8:0.##}", texture.texture.name,
-				Pixels(anchor.x * Screen.width + inset.x), Pixels(anchor.y * Screen.height + inset.y), Pixels(inset.width), Pixels(inset.height),
-				color.r, color.g, color.b, color.a));
+				Pixels(rect.x), Pixels(rect.y), Pixels(rect.width), Pixels(rect.height), color.r, color.g, color.b, color.a));
 		}
 		foreach (AudioSource source in components.OfType<AudioSource>().Where(source => source.isPlaying))
 			lines.Add("playing " + source.clip.name);

@@ -81,11 +81,14 @@ namespace UnityEngine
 		public Rect pixelInset;
 
 		// Drawn at its transform's position read as a viewport point, plus its pixelInset.
-		public bool HitTest (Vector2 point){
+		public Rect GetScreenRect (){
 			Vector3 anchor = gameObject.transform.position;
-			float x = anchor.x * Screen.width + pixelInset.x;
-			float y = anchor.y * Screen.height + pixelInset.y;
-			return point.x >= x && point.x < x + pixelInset.width && point.y >= y && point.y < y + pixelInset.height;
+			return new Rect(anchor.x * Screen.width + pixelInset.x, anchor.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
+		}
+
+		public bool HitTest (Vector2 point){
+			Rect rect = GetScreenRect();
+			return point.x >= rect.x && point.x < rect.x + rect.width && point.y >= rect.y && point.y < rect.y + rect.height;
 		}
 	}
 
