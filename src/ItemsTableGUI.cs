@@ -166,6 +166,7 @@ public class ItemsTableGUI : MonoBehaviour
 			if (Input.GetTouch(0).phase == TouchPhase.Began)
 			{
 				touchBool = true;
+				moveBool = false;
 				startPosition = Input.GetTouch(0).position;
 
 				for(m = 0; m <= itemsTextureLength; m++)
@@ -263,9 +264,8 @@ public class ItemsTableGUI : MonoBehaviour
 		//Items pressed
 		if (Input.touchCount == 1 && !itemClickMoveBack && !itemClickMove){
 			for(i = 0; i <= itemsTextureLength; i++){
-				// Only items that own at least one sound are tappable; this assumes soundsItemNum
-				// is sorted, so its last entry is the highest item number.
-				if (items[i].guiTexture.HitTest(Input.GetTouch(0).position) && i <= soundsItemNum[soundsTextureLength] - 1){
+				// Only items that own at least one sound are tappable.
+				if (items[i].guiTexture.HitTest(Input.GetTouch(0).position) && Array.IndexOf(soundsItemNum, i + 1, 0, soundsTextureLength + 1) >= 0){
 					itemTouched = true;
 					items[i].guiTexture.color = colorTouch;
 					if (Input.GetTouch(0).phase == TouchPhase.Ended){

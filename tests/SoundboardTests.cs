@@ -98,6 +98,12 @@ public class SoundboardTests
 		scene.Wait(30);
 		Assert.Equal(new float[]{ top, top, top - 96 }, new []{ Seen(scene, "sound1")[1], Seen(scene, "sound2")[1], Seen(scene, "item2")[1] });
 		Assert.True(Seen(scene, "sound2")[7] <= 0);
+
+		// An item that owns no sounds, before one that does, stays shut.
+		scene.table.soundsItemNum[0] = scene.table.soundsItemNum[1] = 2;
+		Tap(scene, 40, 680);
+		scene.Wait(30);
+		Assert.Equal(top - 96, Seen(scene, "item2")[1]);
 	}
 
 	[Fact]
