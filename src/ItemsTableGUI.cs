@@ -123,8 +123,7 @@ public class ItemsTableGUI : MonoBehaviour
 		for (i = 0; i <= itemsTextureLength; i++){
 			// Stacks banners downward: with Screen.width 500, height is 100, so item 3 sits 300
 			// pixels below item 0.
-			var pos = items[i].guiTexture.pixelInset.y - items[i].guiTexture.pixelInset.height*i;
-			SetInsetY(items[i].guiTexture, pos);
+			SetInsetY(items[i].guiTexture, items[i].guiTexture.pixelInset.y - items[i].guiTexture.pixelInset.height*i);
 		}
 		
 		//Gui sounds
@@ -143,12 +142,10 @@ public class ItemsTableGUI : MonoBehaviour
 		}
 		
 		//sounds
-		float unixiiY;
 		for (i = 0; i <= soundsTextureLength; i++){
 			// soundsItemNum is one-based: value 1 pins the sound under items[0]. A zero here
 			// indexes -1 and throws.
-			unixiiY = items[soundsItemNum[i]-1].guiTexture.pixelInset.y;
-			SetInsetY(sounds[i].guiTexture, unixiiY);
+			SetInsetY(sounds[i].guiTexture, items[soundsItemNum[i]-1].guiTexture.pixelInset.y);
 		}
 		
 		startItem0Y = items[0].guiTexture.pixelInset.y;
@@ -231,13 +228,11 @@ public class ItemsTableGUI : MonoBehaviour
 			if (items[0].guiTexture.pixelInset.y > startItem0Y  || itemClickMoveBack || itemClickMove){}
 			else{
 				for(i = 0; i <= itemsTextureLength; i++){
-					var veshchestvennoe = items[i].guiTexture.pixelInset.y + 10;
-					SetInsetY(items[i].guiTexture, veshchestvennoe);
+					SetInsetY(items[i].guiTexture, items[i].guiTexture.pixelInset.y + 10);
 				}
 					
 				for(i = 0; i <= soundsTextureLength; i++){
-					var veshchestvennee = sounds[i].guiTexture.pixelInset.y + 10;
-					SetInsetY(sounds[i].guiTexture, veshchestvennee);
+					SetInsetY(sounds[i].guiTexture, sounds[i].guiTexture.pixelInset.y + 10);
 				}
 			}
 		}
@@ -248,13 +243,11 @@ public class ItemsTableGUI : MonoBehaviour
 			if (items[itemsTextureLength].guiTexture.pixelInset.y < startItemNY || itemClickMoveBack || itemClickMove){}
 			else{
 				for(i = 0; i <= itemsTextureLength; i++){
-					var minus = items[i].guiTexture.pixelInset.y - 10;
-					SetInsetY(items[i].guiTexture, minus);
+					SetInsetY(items[i].guiTexture, items[i].guiTexture.pixelInset.y - 10);
 				}
 				
 				for(i = 0; i <= soundsTextureLength; i++){
-					var mine = sounds[i].guiTexture.pixelInset.y - 10;
-					SetInsetY(sounds[i].guiTexture, mine);
+					SetInsetY(sounds[i].guiTexture, sounds[i].guiTexture.pixelInset.y - 10);
 				}
 				
 			}
@@ -358,8 +351,7 @@ public class ItemsTableGUI : MonoBehaviour
 			for(j = 0; j <= pickSoundsNum-1; j++){
 				for (i = 0; i <= soundsTextureLength; i++){
 					if (i == clickedSoundNums[j]){
-						var moveTexturesCl = Mathf.Lerp(sounds[i].guiTexture.pixelInset.y, movedPositionClickedSounds[j], Time.deltaTime*15);
-						SetInsetY(sounds[i].guiTexture, moveTexturesCl);
+						SetInsetY(sounds[i].guiTexture, Mathf.Lerp(sounds[i].guiTexture.pixelInset.y, movedPositionClickedSounds[j], Time.deltaTime*15));
 						
 						SetAlpha(sounds[i].guiTexture, 1);
 					}
@@ -368,8 +360,7 @@ public class ItemsTableGUI : MonoBehaviour
 			
 			for(i = 0; i <= itemsTextureLength; i++){
 				if (i > itemClickNum){
-					var moveTextures = Mathf.Lerp(items[i].guiTexture.pixelInset.y, movedPositionItems[i], Time.deltaTime*15);
-					SetInsetY(items[i].guiTexture, moveTextures);
+					SetInsetY(items[i].guiTexture, Mathf.Lerp(items[i].guiTexture.pixelInset.y, movedPositionItems[i], Time.deltaTime*15));
 				}
 			}
 			
@@ -377,8 +368,7 @@ public class ItemsTableGUI : MonoBehaviour
 				// j here equals pickSoundsNum, so clickedSoundNums[j - 1] is the last sound of the
 				// opened item; only sounds after it move down.
 				if (i > clickedSoundNums[j - 1]){
-					var moveTexturesMinus = Mathf.Lerp(sounds[i].guiTexture.pixelInset.y, movedPositionSounds[i], Time.deltaTime*15);
-					SetInsetY(sounds[i].guiTexture, moveTexturesMinus);
+					SetInsetY(sounds[i].guiTexture, Mathf.Lerp(sounds[i].guiTexture.pixelInset.y, movedPositionSounds[i], Time.deltaTime*15));
 				}
 			}
 			// i is soundsTextureLength + 1 after the loop, so this tests the last sound reaching
@@ -412,8 +402,7 @@ public class ItemsTableGUI : MonoBehaviour
 			for(j = 0; j <= pickSoundsNum-1; j++){
 				for (i = 0; i <= soundsTextureLength; i++){
 					if (i == clickedSoundNums[j]){
-						var moveTexturesClBack = Mathf.Lerp(sounds[i].guiTexture.pixelInset.y, movedPositionClickedSounds[j], Time.deltaTime*15);
-						SetInsetY(sounds[i].guiTexture, moveTexturesClBack);
+						SetInsetY(sounds[i].guiTexture, Mathf.Lerp(sounds[i].guiTexture.pixelInset.y, movedPositionClickedSounds[j], Time.deltaTime*15));
 						
 						// Sounds fade 0.1 alpha per frame while sliding back up.
 						SetAlpha(sounds[i].guiTexture, sounds[i].guiTexture.color.a - 0.1f);
@@ -423,15 +412,13 @@ public class ItemsTableGUI : MonoBehaviour
 			
 			for(i = 0; i <= itemsTextureLength; i++){
 				if (i > itemClickNum){
-					var moveTexturesBack = Mathf.Lerp(items[i].guiTexture.pixelInset.y, movedPositionItems[i], Time.deltaTime*15);
-					SetInsetY(items[i].guiTexture, moveTexturesBack);
+					SetInsetY(items[i].guiTexture, Mathf.Lerp(items[i].guiTexture.pixelInset.y, movedPositionItems[i], Time.deltaTime*15));
 				}
 			}
 			
 			for(i = 0; i <= soundsTextureLength; i++){
 				if (i > clickedSoundNums[j - 1]){
-					var moveTexturesMinusBack = Mathf.Lerp(sounds[i].guiTexture.pixelInset.y, movedPositionSounds[i], Time.deltaTime*15);
-					SetInsetY(sounds[i].guiTexture, moveTexturesMinusBack);
+					SetInsetY(sounds[i].guiTexture, Mathf.Lerp(sounds[i].guiTexture.pixelInset.y, movedPositionSounds[i], Time.deltaTime*15));
 				}
 			}
 			if (sounds[i-1].guiTexture.pixelInset.y >= movedPositionSounds[i-1] - 0.02f){
