@@ -28,14 +28,12 @@ public class infGUI : MonoBehaviour
 		if (iclick){
 			// Lerp with deltaTime*5 eases about a fifth of the gap per frame at 40 fps, centring
 			// the badge.
-			var move = Mathf.Lerp(itexture.pixelInset.x, 0 - itexture.pixelInset.width/2, Time.deltaTime*5);
 			inset = itexture.pixelInset;
-			inset.x = move;
+			inset.x = Mathf.Lerp(itexture.pixelInset.x, 0 - itexture.pixelInset.width/2, Time.deltaTime*5);
 			itexture.pixelInset = inset;
 			
-			var ymove = Mathf.Lerp(itexture.pixelInset.y, 0 - itexture.pixelInset.height/2, Time.deltaTime*5);
 			inset = itexture.pixelInset;
-			inset.y = ymove;
+			inset.y = Mathf.Lerp(itexture.pixelInset.y, 0 - itexture.pixelInset.height/2, Time.deltaTime*5);
 			itexture.pixelInset = inset;
 			
 		}
@@ -44,14 +42,12 @@ public class infGUI : MonoBehaviour
 			// Closed position pushes the badge mostly off the bottom-right corner, leaving about a
 			// twenty-second of the screen height visible; y uses the width because the badge is
 			// square.
-			var move2 = Mathf.Lerp(itexture.pixelInset.x, Screen.width/2 - Screen.height/22, Time.deltaTime*5);
 			inset = itexture.pixelInset;
-			inset.x = move2;
+			inset.x = Mathf.Lerp(itexture.pixelInset.x, Screen.width/2 - Screen.height/22, Time.deltaTime*5);
 			itexture.pixelInset = inset;
 			
-			var yymove = Mathf.Lerp(itexture.pixelInset.y, 0 - Screen.height/2 - itexture.pixelInset.width + Screen.height/22, Time.deltaTime*5);
 			inset = itexture.pixelInset;
-			inset.y = yymove;
+			inset.y = Mathf.Lerp(itexture.pixelInset.y, 0 - Screen.height/2 - itexture.pixelInset.width + Screen.height/22, Time.deltaTime*5);
 			itexture.pixelInset = inset;
 		}
 		
