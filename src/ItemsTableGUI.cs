@@ -300,7 +300,7 @@ public class ItemsTableGUI : MonoBehaviour
 					
 					//click
 					if(Input.GetTouch(0).phase == TouchPhase.Ended)
-						if ((sounds[v].guiTexture.color.a) == 0.3f){
+						if (sounds[v].guiTexture.color.a == 0.3f){
 							SetAlpha(sounds[v].guiTexture, 1);
 							
 							if (!sounds[v].audio.isPlaying){
@@ -380,7 +380,7 @@ public class ItemsTableGUI : MonoBehaviour
 			}
 		}
 		
-		///items click move back
+		//items click move back
 		if (itemClickMoveBack){
 			
 			if (OnceBack){
