@@ -107,7 +107,7 @@ public class ItemsTableGUI : MonoBehaviour
 				soundsItemNumLength += 1;
 		
 		//items
-		float st = Screen.height/10;
+		float topSpace = Screen.height/10;
 		for (i = 0; i <= itemsTextureLength; i++){
 			items[i] = (GameObject)Instantiate(itemGUIGO, new Vector3(0.5f, 0.5f, 0.5f), Quaternion.identity);
 			items[i].guiTexture.texture = itemTexture[i];
@@ -115,7 +115,7 @@ public class ItemsTableGUI : MonoBehaviour
 			itemInset.width = Screen.width;
 			itemInset.height = Screen.width/5;
 			itemInset.x = 0 - Screen.width/2;
-			itemInset.y = 0 + Screen.height/2 - st - itemInset.height;
+			itemInset.y = 0 + Screen.height/2 - topSpace - itemInset.height;
 			items[i].guiTexture.pixelInset = itemInset;
 		}
 		
